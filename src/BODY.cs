@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BODY : MonoBehaviour {
+	
+	// Get information whether player needs to crouch (FPP.cs)
+	private bool CeilingContact;
+	
+	/// <summary>
+	/// Any other trigger overlapping in the same step overwrites the flag, so the result depends on
+	/// which stay came last.
+	/// </summary>
+	void OnTriggerStay (Collider Other) {
+		
+		// Layer 10 counts as a ceiling; the flag is never reset when contact ends.
+		if (Other.gameObject.layer == 10) { CeilingContact = true;} else { CeilingContact = false;}
+	}
+	
+	public bool HasCeiling () {
+		
+		if (CeilingContact) {return (true);} else { return(false);}
+	}	
+}
