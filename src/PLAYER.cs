@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Each raiser invokes its event directly, so at least one handler must be subscribed before it is
-/// called.
+/// Activate, Deactivate and Die invoke their events directly, so at least one handler must be
+/// subscribed before they are called; PhaserON and PhaserOFF raise theirs only when one is.
 /// </summary>
 public class PLAYER
 {
@@ -16,11 +16,11 @@ public class PLAYER
 
     public delegate void PHASER_ON();
     public static event PHASER_ON IPhaserON;
-    public static void PhaserON() { IPhaserON(); }
+    public static void PhaserON() { if (IPhaserON != null) IPhaserON(); }
 
     public delegate void PHASER_OFF();
     public static event PHASER_OFF IPhaserOFF;
-    public static void PhaserOFF() { IPhaserOFF(); }
+    public static void PhaserOFF() { if (IPhaserOFF != null) IPhaserOFF(); }
 
     public delegate void DIE();
     public static event DIE IDie;
