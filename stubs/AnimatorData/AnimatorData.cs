@@ -10,8 +10,7 @@ public class AnimatorData : MonoBehaviour
 
 	public bool isPlaying { get; private set; }
 	public string playingTake { get; private set; }
-	/// <summary>Seconds into the playing take.</summary>
-	public float elapsedTime { get; private set; }
+	float elapsedTime;
 
 	public void AddTake(string name, float length) { m_Takes[name] = Mathf.Max(0f, length); }
 

@@ -12,7 +12,6 @@ public class vp_Spring
 	public Vector3 Damping = new Vector3(0.75f, 0.75f, 0.75f);
 	public float MinVelocity = 0.0000001f;
 	public Vector3 MinState = new Vector3(-10000f, -10000f, -10000f);
-	public Vector3 MaxState = new Vector3(10000f, 10000f, 10000f);
 
 	readonly Transform m_Transform;
 	readonly TransformType m_Type;
@@ -35,8 +34,7 @@ public class vp_Spring
 		m_Velocity = Vector3.Scale(m_Velocity, Damping);
 		if (m_Velocity.sqrMagnitude < MinVelocity * MinVelocity) m_Velocity = Vector3.zero;
 		State += m_Velocity;
-		State = new Vector3(Mathf.Clamp(State.x, MinState.x, MaxState.x), Mathf.Clamp(State.y, MinState.y, MaxState.y),
-			Mathf.Clamp(State.z, MinState.z, MaxState.z));
+		State = new Vector3(Mathf.Max(State.x, MinState.x), Mathf.Max(State.y, MinState.y), Mathf.Max(State.z, MinState.z));
 
 		if (m_Transform == null) return;
 		switch (m_Type)

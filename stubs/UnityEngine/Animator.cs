@@ -44,10 +44,8 @@ namespace UnityEngine
 			set { root = value; }
 		}
 		public Vector3 lookAtPosition { get; private set; }
-		public float lookAtWeight { get; private set; }
 		public float lookAtBodyWeight { get; private set; }
 		public float lookAtHeadWeight { get; private set; }
-		public float lookAtEyesWeight { get; private set; }
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
@@ -78,10 +76,8 @@ namespace UnityEngine
 
 		public void SetLookAtWeight(float weight, float bodyWeight = 0f, float headWeight = 1f, float eyesWeight = 0f)
 		{
-			lookAtWeight = weight;
 			lookAtBodyWeight = bodyWeight;
 			lookAtHeadWeight = headWeight;
-			lookAtEyesWeight = eyesWeight;
 		}
 
 		internal override void EngineUpdate()

@@ -20,8 +20,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly Dictionary<string, KeyCode> buttons = new Dictionary<string, KeyCode> { { "Jump", KeyCode.Space }, { "Fire1", KeyCode.Mouse0 } };
 
-		public static Vector3 mousePosition { get; set; }
-
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
@@ -57,7 +55,6 @@ namespace UnityEngine
 			held.Clear();
 			EndFrame();
 			axes.Clear();
-			mousePosition = Vector3.zero;
 		}
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 			get { return hasTarget ? target : transform.position; }
 			set { target = value; hasTarget = true; }
 		}
-		public bool hasPath { get { return hasTarget; } }
 		public bool pathPending { get { return false; } }
 		public float speed { get; set; } = 3.5f;
 		public float stoppingDistance { get; set; }

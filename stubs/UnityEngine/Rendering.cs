@@ -38,7 +38,6 @@ namespace UnityEngine
 				materials[0] = value;
 			}
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 
 		internal override void AfterClone() { materials = (Material[])materials.Clone(); }
 	}
@@ -59,7 +58,6 @@ namespace UnityEngine
 		public bool useWorldSpace { get; set; } = true;
 		public Color startColor { get; private set; } = Color.white;
 		public Color endColor { get; private set; } = Color.white;
-		public int vertexCount { get { return positions.Length; } }
 
 		public void SetVertexCount(int count) { System.Array.Resize(ref positions, Mathf.Max(0, count)); }
 
@@ -86,26 +84,14 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material : Object
 	{
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
-		public Shader shader { get; set; }
 
 		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-
-		public Material(Material source)
-		{
-			name = source.name;
-			shader = source.shader;
-			colors = new Dictionary<string, Color>(source.colors);
-			floats = new Dictionary<string, float>(source.floats);
-		}
-
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string property, Color value) { colors[property] = value; }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
