@@ -103,19 +103,8 @@ public static class Level
 		fpp.QuitWarning = Clip("Quit Warning", 1f);
 		fpp.Actor = hands;
 
-		var act = player.AddComponent<ACT>();
-		act.Step = Clip("Step", 0.5f);
-		act.Run = Clip("Run", 0.4f);
-		act.Jump = Clip("Jump", 0.6f);
-		act.Hit = Clip("Hit", 0.3f);
-		act.Die = Clip("Die", 1f);
-		act.Death = Clip("Death", 2f);
-		var voice = player.AddComponent<VOICE>();
-		voice.Miscellaneous = Clips("Misc", 2, 1f);
-		voice.RhetoricalAffirmations = Clips("RA", 13, 1f);
-		voice.RhetoricalQuestions = Clips("RQ", 1, 1f);
-		voice.Affirmations = Clips("AF", 3, 1f);
-		voice.Questions = Clips("QT", 1, 1f);
+		Act(player);
+		Voice(player);
 
 		var trigger = Make("Hand Trigger", camera.transform, Vector3.zero);
 		trigger.AddComponent<AudioSource>();
@@ -149,6 +138,35 @@ public static class Level
 
 		root.SetActive(true);
 		return fpp;
+	}
+
+	/// <summary>
+	/// The player's sounds: footsteps, jump, hit and death.
+	/// </summary>
+	public static ACT Act(GameObject player)
+	{
+		var act = player.AddComponent<ACT>();
+		act.Step = Clip("Step", 0.5f);
+		act.Run = Clip("Run", 0.4f);
+		act.Jump = Clip("Jump", 0.6f);
+		act.Hit = Clip("Hit", 0.3f);
+		act.Die = Clip("Die", 1f);
+		act.Death = Clip("Death", 2f);
+		return act;
+	}
+
+	/// <summary>
+	/// The player's voice lines, named by category and index ("AF 1").
+	/// </summary>
+	public static VOICE Voice(GameObject player)
+	{
+		var voice = player.AddComponent<VOICE>();
+		voice.Miscellaneous = Clips("Misc", 2, 1f);
+		voice.RhetoricalAffirmations = Clips("RA", 13, 1f);
+		voice.RhetoricalQuestions = Clips("RQ", 1, 1f);
+		voice.Affirmations = Clips("AF", 3, 1f);
+		voice.Questions = Clips("QT", 1, 1f);
+		return voice;
 	}
 
 	/// <summary>

@@ -3,28 +3,9 @@ using Xunit;
 
 public class SoundTests : Scene
 {
-	static ACT Actor()
-	{
-		var act = new GameObject("PLAYER").AddComponent<ACT>();
-		act.Step = Level.Clip("Step", 0.5f);
-		act.Run = Level.Clip("Run", 0.4f);
-		act.Jump = Level.Clip("Jump", 0.6f);
-		act.Hit = Level.Clip("Hit", 0.3f);
-		act.Die = Level.Clip("Die", 1f);
-		act.Death = Level.Clip("Death", 2f);
-		return act;
-	}
+	static ACT Actor() { return Level.Act(new GameObject("PLAYER")); }
 
-	static VOICE Voice()
-	{
-		var voice = new GameObject("PLAYER").AddComponent<VOICE>();
-		voice.Miscellaneous = Level.Clips("Misc", 2, 1f);
-		voice.RhetoricalAffirmations = Level.Clips("RA", 13, 1f);
-		voice.RhetoricalQuestions = Level.Clips("RQ", 1, 1f);
-		voice.Affirmations = Level.Clips("AF", 3, 1f);
-		voice.Questions = Level.Clips("QT", 1, 1f);
-		return voice;
-	}
+	static VOICE Voice() { return Level.Voice(new GameObject("PLAYER")); }
 
 	static void Say(VOICE voice, string category, int index, bool queue)
 	{

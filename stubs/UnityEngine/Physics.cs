@@ -126,14 +126,9 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; set; }
 		public Collider collider { get; set; }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public Vector3 moveDirection { get; set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 	}
 
 	public struct RaycastHit
