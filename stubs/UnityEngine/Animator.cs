@@ -9,15 +9,13 @@ namespace UnityEngine
 	{
 		string fullName;
 
-		public AnimatorStateInfo(string fullName, float normalizedTime, float length)
+		public AnimatorStateInfo(string fullName, float normalizedTime)
 		{
 			this.fullName = fullName;
 			this.normalizedTime = normalizedTime;
-			this.length = length;
 		}
 
 		public float normalizedTime { get; private set; }
-		public float length { get; private set; }
 
 		// Matches the full name ("Still.Walk-Run") or its last part ("Walk-Run").
 		public bool IsName(string name)
@@ -69,7 +67,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo(state, normalizedTime, stateLength);
+			return new AnimatorStateInfo(state, normalizedTime);
 		}
 
 		public void SetLookAtPosition(Vector3 lookAtPosition) { this.lookAtPosition = lookAtPosition; }
