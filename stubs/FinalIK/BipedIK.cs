@@ -12,8 +12,8 @@ namespace RootMotion.FinalIK
 	{
 		public BipedReferences references = new BipedReferences();
 
-		Vector3[] m_Positions = new Vector3[4];
-		float[] m_Weights = new float[4];
+		Vector3[] m_Positions = new Vector3[2];
+		float[] m_Weights = new float[2];
 
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { m_Positions[(int)goal] = position; }
 		public void SetIKPositionWeight(AvatarIKGoal goal, float weight) { m_Weights[(int)goal] = Mathf.Clamp01(weight); }

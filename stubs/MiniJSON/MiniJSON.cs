@@ -23,12 +23,6 @@ public static class MiniJSON
 			foreach (JToken item in token) list.Add(Plain(item));
 			return list;
 		}
-		if (token is JObject)
-		{
-			Hashtable table = new Hashtable();
-			foreach (JProperty property in ((JObject)token).Properties()) table[property.Name] = Plain(property.Value);
-			return table;
-		}
 		return ((JValue)token).Value;
 	}
 }

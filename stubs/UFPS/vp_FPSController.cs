@@ -41,7 +41,7 @@ public class vp_FPSController : MonoBehaviour
 	void LateUpdate()
 	{
 		float dt = Time.deltaTime;
-		if (dt <= 0f || m_Controller == null || !m_Controller.enabled) { m_Thrust = Vector3.zero; return; }
+		if (dt <= 0f || m_Controller == null) { m_Thrust = Vector3.zero; return; }
 		float steps = dt * 60f;
 
 		Vector3 flat = new Vector3(m_Velocity.x + m_Thrust.x * MotorAcceleration * UnitsPerMetre * steps, 0f,

@@ -29,7 +29,7 @@ public static class vp_Layer
 
 /// <summary>
 /// Presets are text assets of lines "FieldName value"; blank lines and lines starting with // are
-/// skipped. Vectors are space-separated numbers, bools true/false.
+/// skipped. Vectors are space-separated numbers.
 /// </summary>
 public static class vp_ComponentPreset
 {
@@ -47,23 +47,19 @@ public static class vp_ComponentPreset
 			if (line.Length == 0 || line.StartsWith("//")) continue;
 			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			FieldInfo field = target.GetType().GetField(words[0], BindingFlags.Public | BindingFlags.Instance);
-			object value = field == null ? null : Parse(field.FieldType, words, line);
+			object value = field == null ? null : Parse(field.FieldType, words);
 			if (value == null) Debug.LogError("vp_ComponentPreset: cannot set '" + line + "' on " + target.GetType().Name + " (" + path + ")");
 			else field.SetValue(target, value);
 		}
 	}
 
-	static object Parse(Type type, string[] words, string line)
+	static object Parse(Type type, string[] words)
 	{
 		try
 		{
-			if (type == typeof(string)) return line.Substring(words[0].Length).Trim();
-			if (type == typeof(bool)) return bool.Parse(words[1]);
-			if (type == typeof(int)) return int.Parse(words[1], CultureInfo.InvariantCulture);
 			float[] n = new float[words.Length - 1];
 			for (int i = 0; i < n.Length; i++) n[i] = float.Parse(words[i + 1], CultureInfo.InvariantCulture);
 			if (type == typeof(float)) return n[0];
-			if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
 			if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
 			if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
 		}

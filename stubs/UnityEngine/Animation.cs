@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Once, Loop }
 	public enum PlayMode { StopSameLayer, StopAll }
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { CompleteOthers }
 
 	public class AnimationClip : Object
 	{
@@ -25,11 +25,9 @@ namespace UnityEngine
 		List<string> queue = new List<string>();
 		string current;
 		float time;
-		bool started;
+		bool autoPlayChecked;
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
-		public bool isPlaying { get { return current != null; } }
 
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
@@ -65,20 +63,13 @@ namespace UnityEngine
 		public void PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
 		{
 			if (GetClip(animation) == null) return;
-			if (queue == QueueMode.PlayNow || current == null) Play(animation, mode);
+			if (current == null) Play(animation, mode);
 			else this.queue.Add(animation);
 		}
 
 		public void CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
 		{
 			PlayQueued(animation, queue, mode);
-		}
-
-		public void Stop()
-		{
-			current = null;
-			queue.Clear();
-			time = 0f;
 		}
 
 		void Begin(string name)
@@ -90,10 +81,10 @@ namespace UnityEngine
 		internal override void EngineUpdate()
 		{
 			if (!enabled) return;
-			if (!started)
+			if (!autoPlayChecked)
 			{
-				started = true;
-				if (playAutomatically && current == null && clip != null) Play();
+				autoPlayChecked = true;
+				if (current == null && clip != null) Play();
 			}
 			if (current == null) return;
 			time += Time.deltaTime;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+	public enum AvatarIKGoal { LeftFoot, RightFoot }
 
 	public struct AnimatorStateInfo
 	{
@@ -31,15 +31,11 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		string state;
 		float normalizedTime;
-		Quaternion? root;
 
-		// Seconds one pass of a state takes (normalizedTime 0 to 1).
-		public float stateLength { get; set; } = 1f;
 		public Vector3 deltaPosition { get; set; }
 		public Quaternion rootRotation
 		{
-			get { return root ?? transform.rotation; }
-			set { root = value; }
+			get { return transform.rotation; }
 		}
 		public Vector3 lookAtPosition { get; private set; }
 		public float lookAtBodyWeight { get; private set; }
@@ -47,7 +43,6 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
-		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
 
 		// Damped: moves deltaTime/(dampTime+deltaTime) of the way toward value.
@@ -78,9 +73,10 @@ namespace UnityEngine
 			lookAtHeadWeight = headWeight;
 		}
 
+		// One pass of a state (normalizedTime 0 to 1) takes a second.
 		internal override void EngineUpdate()
 		{
-			if (enabled && stateLength > 0f) normalizedTime += Time.deltaTime / stateLength;
+			if (enabled) normalizedTime += Time.deltaTime;
 		}
 
 		// A paused frame (deltaTime 0) is not evaluated, so scripts never divide by it.

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, LinuxPlayer, WindowsWebPlayer, OSXWebPlayer }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer }
 
 	public static class Application
 	{

@@ -38,7 +38,6 @@ namespace UnityEngine
 		{
 			if (obj != null) Host.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -47,7 +46,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
-		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Instantiate(original, (Transform t) => { t.position = position; t.rotation = rotation; });
@@ -197,7 +195,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string method, object value) { Send(method, value, true, SendMessageOptions.RequireReceiver, 1); }
 		public void BroadcastMessage(string method, SendMessageOptions options) { Send(method, null, false, options, 1); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) { Send(method, value, true, options, 1); }
-		public void SendMessageUpwards(string method) { Send(method, null, false, SendMessageOptions.RequireReceiver, -1); }
 		public void SendMessageUpwards(string method, SendMessageOptions options) { Send(method, null, false, options, -1); }
 
 		/// <summary>
@@ -247,9 +244,7 @@ namespace UnityEngine
 		public Camera camera { get { return gameObject.camera; } }
 		public Collider collider { get { return gameObject.collider; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -260,9 +255,6 @@ namespace UnityEngine
 		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
 		public void BroadcastMessage(string method) { gameObject.BroadcastMessage(method); }
 		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
-		public void BroadcastMessage(string method, SendMessageOptions options) { gameObject.BroadcastMessage(method, options); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options) { gameObject.BroadcastMessage(method, value, options); }
-		public void SendMessageUpwards(string method) { gameObject.SendMessageUpwards(method); }
 		public void SendMessageUpwards(string method, SendMessageOptions options) { gameObject.SendMessageUpwards(method, options); }
 
 		internal virtual void EngineUpdate() { }

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class GUIStyle
 	{
-		public string name { get; set; }
 	}
 
 	public class GUISkin : Object
@@ -20,8 +19,6 @@ namespace UnityEngine
 			public string kind;
 			public Rect rect;
 			public string text;
-			public GUIStyle style;
-			public Texture texture;
 			public Color color;
 			public bool enabled;
 			public override string ToString() { return kind + " '" + text + "' at " + rect + (enabled ? "" : " (disabled)"); }
@@ -41,22 +38,21 @@ namespace UnityEngine
 			clickAt = new Vector2(x, y);
 		}
 
-		public static void Label(Rect position, string text) { Add("Label", position, text, null, null); }
-		public static void Box(Rect position, string text) { Add("Box", position, text, null, null); }
-		public static void Box(Rect position, string text, GUIStyle style) { Add("Box", position, text, style, null); }
-		public static void DrawTexture(Rect position, Texture image) { Add("DrawTexture", position, null, null, image); }
+		public static void Label(Rect position, string text) { Add("Label", position, text); }
+		public static void Box(Rect position, string text, GUIStyle style) { Add("Box", position, text); }
+		public static void DrawTexture(Rect position, Texture image) { Add("DrawTexture", position, null); }
 
 		public static bool Button(Rect position, string text)
 		{
-			Add("Button", position, text, null, null);
+			Add("Button", position, text);
 			if (!enabled || !clicked || !position.Contains(clickAt)) return false;
 			clicked = false;
 			return true;
 		}
 
-		static void Add(string kind, Rect rect, string text, GUIStyle style, Texture texture)
+		static void Add(string kind, Rect rect, string text)
 		{
-			drawn.Add(new Drawn { kind = kind, rect = rect, text = text, style = style, texture = texture, color = color, enabled = enabled });
+			drawn.Add(new Drawn { kind = kind, rect = rect, text = text, color = color, enabled = enabled });
 		}
 
 		internal static void BeginFrame()
@@ -82,18 +78,15 @@ namespace UnityEngine
 		{
 			public string kind;
 			public Vector3 from;
-			public Vector3 direction;
-			public float radius;
 			public string icon;
-			public Color color;
 		}
 
 		public static readonly List<Drawn> drawn = new List<Drawn>();
 		public static Color color = Color.white;
 
-		public static void DrawRay(Vector3 from, Vector3 direction) { drawn.Add(new Drawn { kind = "Ray", from = from, direction = direction, color = color }); }
-		public static void DrawWireSphere(Vector3 center, float radius) { drawn.Add(new Drawn { kind = "WireSphere", from = center, radius = radius, color = color }); }
-		public static void DrawIcon(Vector3 center, string name, bool allowScaling) { drawn.Add(new Drawn { kind = "Icon", from = center, icon = name, color = color }); }
+		public static void DrawRay(Vector3 from, Vector3 direction) { drawn.Add(new Drawn { kind = "Ray", from = from }); }
+		public static void DrawWireSphere(Vector3 center, float radius) { drawn.Add(new Drawn { kind = "WireSphere", from = center }); }
+		public static void DrawIcon(Vector3 center, string name, bool allowScaling) { drawn.Add(new Drawn { kind = "Icon", from = center, icon = name }); }
 
 		internal static void BeginFrame()
 		{

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): box colliders, raycasts, character controller, rigidbodies.
-using System;
-
 namespace UnityEngine
 {
 	public struct Bounds
@@ -17,7 +15,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
 		public Rigidbody attachedRigidbody
@@ -38,7 +35,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
 
 		public override Bounds bounds
@@ -46,13 +42,10 @@ namespace UnityEngine
 			get
 			{
 				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), Mathf.Abs(size.z * s.z)));
+				return new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), Mathf.Abs(size.z * s.z)));
 			}
 		}
 	}
-
-	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public class CharacterController : Collider
 	{
@@ -65,19 +58,18 @@ namespace UnityEngine
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), new Vector3(2f * radius, height, 2f * radius)); } }
 
 		// Moves freely sideways and up; downward motion stops on the highest collider top below the footprint.
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			Vector3 start = transform.position;
 			Bounds box = bounds;
 			box.center += new Vector3(motion.x, 0f, motion.z);
-			CollisionFlags flags = CollisionFlags.None;
 			isGrounded = false;
 			if (motion.y < 0f)
 			{
 				float bottom = box.min.y, lowest = bottom + motion.y, stop = float.NegativeInfinity;
 				foreach (Collider c in Host.All<Collider>())
 				{
-					if (c == this || !c.enabled || c.isTrigger) continue;
+					if (c == this || c.isTrigger) continue;
 					Bounds b = c.bounds;
 					if (b.max.x <= box.min.x || b.min.x >= box.max.x || b.max.z <= box.min.z || b.min.z >= box.max.z) continue;
 					float top = b.max.y;
@@ -87,12 +79,10 @@ namespace UnityEngine
 				{
 					motion.y = stop - bottom;
 					isGrounded = true;
-					flags |= CollisionFlags.Below;
 				}
 			}
 			transform.position = start + motion;
 			velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
-			return flags;
 		}
 	}
 
@@ -108,7 +98,6 @@ namespace UnityEngine
 
 	public class ConstantForce : Behaviour
 	{
-		public Vector3 force { get; set; }
 		public Vector3 torque { get; set; }
 	}
 
@@ -162,7 +151,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (Collider c in Host.All<Collider>())
 			{
-				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				int axis = -1;

@@ -92,7 +92,7 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 
 		public Material() { }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Color color { get { return GetColor("_Color"); } }
 		public void SetColor(string property, Color value) { colors[property] = value; }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
 		public void SetFloat(string property, float value) { floats[property] = value; }
@@ -101,29 +101,19 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width { get; set; }
-		public int height { get; set; }
 	}
 
 	public class Texture2D : Texture
 	{
 		static Texture2D white;
 
-		public Texture2D() { }
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
-		public static Texture2D whiteTexture { get { return white ?? (white = new Texture2D(4, 4) { name = "UnityWhite" }); } }
+		public static Texture2D whiteTexture { get { return white ?? (white = new Texture2D { name = "UnityWhite" }); } }
 	}
 
 	public struct BoneWeight
 	{
-		public float weight0, weight1, weight2, weight3;
-		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+		public float weight0;
+		public int boneIndex0;
 	}
 
 	public class Mesh : Object
@@ -134,7 +124,6 @@ namespace UnityEngine
 		public int[] triangles { get; set; } = new int[0];
 		public BoneWeight[] boneWeights { get; set; } = new BoneWeight[0];
 		public Matrix4x4[] bindposes { get; set; } = new Matrix4x4[0];
-		public Bounds bounds { get; set; }
 
 		// Each face adds cross(v1 - v0, v2 - v0) (its normal times twice its area) to its corners.
 		public void RecalculateNormals()
@@ -152,27 +141,13 @@ namespace UnityEngine
 			normals = n;
 		}
 
-		public void RecalculateBounds()
-		{
-			if (vertices.Length == 0)
-			{
-				bounds = new Bounds(Vector3.zero, Vector3.zero);
-				return;
-			}
-			Vector3 min = vertices[0], max = vertices[0];
-			foreach (Vector3 v in vertices)
-			{
-				min = new Vector3(Mathf.Min(min.x, v.x), Mathf.Min(min.y, v.y), Mathf.Min(min.z, v.z));
-				max = new Vector3(Mathf.Max(max.x, v.x), Mathf.Max(max.y, v.y), Mathf.Max(max.z, v.z));
-			}
-			bounds = new Bounds((min + max) * 0.5f, max - min);
-		}
+		public void RecalculateBounds() { }
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh { get; set; }
-		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
+		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } }
 	}
 
 	public class TextMesh : Component

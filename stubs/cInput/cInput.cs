@@ -83,8 +83,8 @@ public static class cInput
 public static class Keys
 {
 	public const string None = "None";
-	public const string A = "A", B = "B", C = "C", D = "D", E = "E", F = "F", G = "G", H = "H", I = "I", J = "J", K = "K", L = "L", M = "M";
-	public const string N = "N", O = "O", P = "P", Q = "Q", R = "R", S = "S", T = "T", U = "U", V = "V", W = "W", X = "X", Y = "Y", Z = "Z";
+	public const string A = "A", D = "D", F = "F", M = "M";
+	public const string S = "S", W = "W", X = "X", Z = "Z";
 	public const string Alpha1 = "Alpha1", Alpha2 = "Alpha2", Alpha3 = "Alpha3", Alpha4 = "Alpha4", F5 = "F5";
 	public const string Space = "Space", LeftControl = "LeftControl", LeftShift = "LeftShift";
 	public const string Mouse0 = "Mouse0", Mouse1 = "Mouse1";
