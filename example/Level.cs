@@ -48,9 +48,9 @@ public static class Level
 	}
 
 	/// <summary>
-	/// The player rig: _PLAYER > PLAYER (controller, FPP, ACT, VOICE) > Main Camera (vp_FPSCamera, the
-	/// hands and weapon cameras, the HUD, the animated hands with four glove renderers) > the hand
-	/// trigger (HighLightTrigger with Hand, Aim, Fire, Spring and PhotonBeam).
+	/// The player rig: _PLAYER > PLAYER (controller, FPP and its sound) > VOICE and the Main Camera
+	/// (vp_FPSCamera, ACT, the hands and weapon cameras, the HUD, BLOOD, the animated hands with four
+	/// glove renderers) > the hand trigger (HighLightTrigger with Hand, Aim, Fire, Spring and PhotonBeam).
 	/// </summary>
 	public static FPP Player(Vector3 feet)
 	{
@@ -91,10 +91,11 @@ public static class Level
 		}
 
 		var ui = Make("Interface", camera.transform, Vector3.zero).transform;
+		player.AddComponent<AudioSource>();
 		var fpp = player.AddComponent<FPP>();
 		fpp.HUD = Make("HUD", ui, Vector3.zero).transform;
 		fpp.TECHTREE = Make("TECHTREE", ui, Vector3.zero).transform;
-		fpp.BLOOD = Make("BLOOD", ui, Vector3.zero).transform;
+		fpp.BLOOD = Make("BLOOD", camera.transform, Vector3.zero).transform;
 		fpp.TECHTREE.gameObject.SetActive(false);
 		fpp.BLOOD.gameObject.SetActive(false);
 		fpp.Weapons = weapons;
@@ -103,8 +104,8 @@ public static class Level
 		fpp.QuitWarning = Clip("Quit Warning", 1f);
 		fpp.Actor = hands;
 
-		Act(player);
-		Voice(player);
+		Act(camera);
+		Voice(Make("VOICE", player.transform, Vector3.zero));
 
 		var trigger = Make("Hand Trigger", camera.transform, Vector3.zero);
 		trigger.AddComponent<AudioSource>();
@@ -143,9 +144,9 @@ public static class Level
 	/// <summary>
 	/// The player's sounds: footsteps, jump, hit and death.
 	/// </summary>
-	public static ACT Act(GameObject player)
+	public static ACT Act(GameObject owner)
 	{
-		var act = player.AddComponent<ACT>();
+		var act = owner.AddComponent<ACT>();
 		act.Step = Clip("Step", 0.5f);
 		act.Run = Clip("Run", 0.4f);
 		act.Jump = Clip("Jump", 0.6f);
@@ -158,9 +159,9 @@ public static class Level
 	/// <summary>
 	/// The player's voice lines, named by category and index ("AF 1").
 	/// </summary>
-	public static VOICE Voice(GameObject player)
+	public static VOICE Voice(GameObject owner)
 	{
-		var voice = player.AddComponent<VOICE>();
+		var voice = owner.AddComponent<VOICE>();
 		voice.Miscellaneous = Clips("Misc", 2, 1f);
 		voice.RhetoricalAffirmations = Clips("RA", 13, 1f);
 		voice.RhetoricalQuestions = Clips("RQ", 1, 1f);

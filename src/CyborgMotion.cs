@@ -12,13 +12,12 @@ public class CyborgMotion
 		this.Actor = Actor;
 	}
 
-	// A still cyborg eases into its gait; a low-alert one follows its heading more sharply.
-	public void Still(float speed, float angle) { Locomotion(speed, angle, 0.25f); }
-	public void LowAlertness(float speed, float angle) { Locomotion(speed, angle, 0.1f); }
+	public void Still(float speed, float angle) { Locomotion(speed, angle); }
+	public void LowAlertness(float speed, float angle) { Locomotion(speed, angle); }
 
-	private void Locomotion(float speed, float angle, float damping)
+	private void Locomotion(float speed, float angle)
 	{
-		Actor.SetFloat("Speed", speed, damping, Time.deltaTime);
-		Actor.SetFloat("Direction", angle, damping, Time.deltaTime);
+		Actor.SetFloat("Speed", speed, 0.1f, Time.deltaTime);
+		Actor.SetFloat("Direction", angle, 0.1f, Time.deltaTime);
 	}
 }

@@ -14,6 +14,11 @@ public class TimerHUD : MonoBehaviour
 		Timeout = false;
 	}
 
+	void OnDestroy()
+	{
+		Timeout = false;
+	}
+
 	void Update()
 	{
 		if (Timeout) return;

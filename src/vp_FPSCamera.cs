@@ -671,8 +671,9 @@ private List<GameObject> m_Weapons = new List<GameObject>();
         //give the camera our new weapon; inner code will happen if it has a weapon
         if (this.m_CurrentWeaponID > 0)
         {
-            //first, activate our new weapon's holder. Second, gather its weapon and shooter components.
+            //first, activate our new weapon's holder and the weapon itself. Second, gather its weapon and shooter components.
             m_Weapons[m_CurrentWeaponID - 1].transform.parent.gameObject.SetActive(true);
+            m_Weapons[m_CurrentWeaponID - 1].SetActive(true);
             this.m_CurrentWeapon = (vp_FPSWeapon)m_Weapons[m_CurrentWeaponID - 1].GetComponentInChildren(typeof(vp_FPSWeapon));
             this.m_CurrentShooter = (vp_FPSShooter)m_Weapons[m_CurrentWeaponID - 1].GetComponentInChildren(typeof(vp_FPSShooter));
 

@@ -54,6 +54,7 @@ public class CameraTests : Scene
 		view.SnapSprings();
 		player.transform.position = new Vector3(0f, 300f, 0f);
 		Assert.True(Most(() => 180f - cam.localPosition.y) > 2f);
+		Assert.DoesNotContain("has no receiver", Log.ToString());
 		Input.Press(KeyCode.W);
 		Assert.True(Most(() => Mathf.Abs(cam.localPosition.y - 180f)) > 1f);
 		Input.Release(KeyCode.W);
@@ -124,8 +125,8 @@ public class CameraTests : Scene
 		view.SetWeapon(3);
 		view.SetWeaponLayer(Layers.Weapon);
 		Assert.Equal(2, view.CurrentWeaponID);
-		Assert.True(GameObject.Find("rifle holder").activeSelf);
+		Assert.True(view.CurrentWeapon.gameObject.activeInHierarchy);
 		Assert.Null(GameObject.Find("Pistol holder"));
-		Assert.Equal(Layers.Weapon, cam.transform.GetChild(0).GetChild(0).gameObject.layer);
+		Assert.Equal(Layers.Weapon, view.CurrentWeapon.gameObject.layer);
 	}
 }

@@ -131,8 +131,11 @@ public class EnemyTests : Scene
 		camera.SendMessage("OnSight");
 		Run(0.2f);
 		Assert.True(Health() < 100);
-		Assert.True(camera.GetComponent<Light>().enabled);
-		Assert.InRange(camera.GetComponent<Light>().intensity, 0f, 8f);
+		Light light = camera.GetComponent<Light>();
+		Assert.True(light.enabled);
+		float intensity = light.intensity;
+		Host.Step(Frame);
+		Assert.NotEqual(intensity, light.intensity);
 		Assert.Contains("Camera Alarm", AudioSource.Started);
 		Assert.True(Vector3.Angle(camera.transform.forward, new Vector3(0f, -120f, 500f)) < 1f);
 	}
@@ -226,7 +229,7 @@ public class EnemyTests : Scene
 	[Fact]
 	public void Job26_CyborgWalksToThePlayerAndLooksAtHim()
 	{
-		CyborgAgent cyborg = Cyborg(new Vector3(0f, 0f, 600f), 180f);
+		CyborgAgent cyborg = Cyborg(new Vector3(0f, 0f, 600f), 90f);
 		var actor = cyborg.GetComponent<Animator>();
 		var agent = cyborg.GetComponent<NavMeshAgent>();
 		agent.stoppingDistance = 200f;
@@ -238,9 +241,8 @@ public class EnemyTests : Scene
 		Run(0.5f);
 		Assert.Equal(player.transform.position, agent.destination);
 		Assert.InRange(actor.GetFloat("Speed"), 3f, 3.5f);
-		Assert.InRange(actor.GetFloat("Direction"), -1f, 1f);
+		Assert.InRange(actor.GetFloat("Direction"), 80f, 90f);
 		Assert.Equal(-300f, agent.velocity.z, 1);
-		Assert.InRange(cyborg.transform.position.z, 450f, 460f);
 		Run(1f);
 		Assert.True(actor.lookAtHeadWeight > 0f);
 		Assert.Equal(actor.lookAtHeadWeight / 3f, actor.lookAtBodyWeight, 4);

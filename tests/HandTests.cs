@@ -4,14 +4,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Records the messages the hand and the enemies send to an object.
+/// Records the hand's messages that nothing in the game receives.
 /// </summary>
 public class HandProbe : MonoBehaviour
 {
 	public List<object> Got = new List<object>();
 	void On(Color c) { Got.Add(c); }
-	void Activate() { Got.Add("Activate"); }
-	void Damage(int n) { Got.Add(n); }
 	void Fracture(Vector3 at) { Got.Add("Fracture"); }
 	void Slice(Plane[] cut) { Got.Add(cut[0]); }
 }
@@ -24,7 +22,7 @@ public class HandTests : Scene
 	public HandTests()
 	{
 		player = Player();
-		hand = GameObject.Find("Hand Trigger").GetComponent<HighLightTrigger>();
+		hand = player.GetComponentInChildren<HighLightTrigger>();
 	}
 
 	/// <summary>
@@ -39,6 +37,14 @@ public class HandTests : Scene
 		box.gameObject.AddComponent<MeshRenderer>();
 		box.gameObject.AddComponent<HighLight>().HandOffset = 5f;
 		return box.gameObject.AddComponent<HandProbe>();
+	}
+
+	static Terminal Panel(string tag)
+	{
+		var terminal = Thing(150f, 100f, Layers.Interactive, tag).gameObject.AddComponent<Terminal>();
+		terminal.Acting = Level.Clips("Line", 2, 1f);
+		terminal.Network = terminal.Interface = terminal.Cores = new GameObject[0];
+		return terminal;
 	}
 
 	void Glove(int n)
@@ -85,6 +91,8 @@ public class HandTests : Scene
 	public void Job17_GrabAndDrop()
 	{
 		HandProbe box = Thing(150f, 40f, Layers.Objects, Tags.Active);
+		Object.Destroy(box.collider);
+		Level.Box("Shell", box.transform.position, Vector3.one * 40f, Layers.Objects).transform.parent = box.transform;
 		Run(0.2f);
 		Tap(KeyCode.F);
 		Run(0.3f);
@@ -133,31 +141,31 @@ public class HandTests : Scene
 	[Fact]
 	public void Job18_PanelInteractActivates()
 	{
-		HandProbe panel = Thing(150f, 100f, Layers.Interactive, Tags.Active);
+		Terminal panel = Panel(Tags.Active);
 		Run(0.2f);
 		Tap(KeyCode.Mouse0);
 		Assert.True(player.Actor.IsPlaying("Interact"));
-		Assert.Empty(panel.Got.OfType<string>());
+		Assert.False(panel.audio.isPlaying);
 		Run(0.5f);
-		Assert.Equal(new[] { "Activate" }, panel.Got.OfType<string>());
+		Assert.True(panel.audio.isPlaying);
 		Assert.Contains("Interact", AudioSource.Started);
 	}
 
 	[Fact]
 	public void Panel_GloveTouchesAndInactivePanelIgnored()
 	{
-		HandProbe panel = Thing(150f, 100f, Layers.Interactive, Tags.Untagged);
+		Terminal panel = Panel(Tags.Untagged);
 		Run(0.2f);
 		Tap(KeyCode.Mouse0);
 		Run(0.6f);
-		Assert.Empty(panel.Got.OfType<string>());
+		Assert.False(panel.audio.isPlaying);
 		Glove(Guns.Synaptic);
 		panel.tag = Tags.Active;
 		Run(0.2f);
 		Tap(KeyCode.Mouse0);
 		Assert.True(player.Actor.IsPlaying("Touch Panel"));
 		Run(0.6f);
-		Assert.Equal(new[] { "Activate" }, panel.Got.OfType<string>());
+		Assert.True(panel.audio.isPlaying);
 	}
 
 	[Fact]
@@ -202,12 +210,12 @@ public class HandTests : Scene
 	public void Job20_PulserShoots()
 	{
 		Glove(Guns.Pulser);
-		HandProbe wall = Thing(1000f, 400f, Layers.Level, Tags.Untagged);
+		var wall = Thing(1000f, 400f, Layers.Level, Tags.Untagged).gameObject.AddComponent<WallCameraTypeA>();
 		Run(0.2f);
 		Tap(KeyCode.Mouse0);
 		Assert.True(player.Actor.IsPlaying("Pulsefire Shot"));
 		Run(0.5f);
-		Assert.InRange(Assert.Single(wall.Got.OfType<int>()), 8, 11);
+		Assert.InRange(20 - Get<int>(wall, "Health"), 8, 11);
 		Assert.Contains("Shot", AudioSource.Started);
 		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
 		Assert.Equal(wall.transform, GameObject.Find("Bullet Decal(Clone)").transform.parent);
@@ -236,7 +244,6 @@ public class HandTests : Scene
 			Run(1.3f);
 		}
 		Assert.Contains("Fracture", wall.Got);
-		Assert.All(wall.Got.OfType<int>(), n => Assert.InRange(n, 8, 11));
 	}
 
 	[Fact]

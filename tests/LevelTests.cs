@@ -267,8 +267,7 @@ public class LevelTests : Scene
 		for (int i = 0; i < 3; i++)
 			decals[i] = Level.Make("Decal", new GameObject("Surface") { layer = layers[i] }.transform, Vector3.zero).AddComponent<LaserDecal>();
 		Run(2 * Frame);
-		Assert.True(decals[0] == null && decals[1] == null);
-		Assert.True(decals[2] != null);
+		Assert.True(decals[0] == null && decals[1] == null && decals[2] != null);
 	}
 
 	[Fact]
@@ -304,12 +303,13 @@ public class LevelTests : Scene
 		bullet.AddComponent<Rigidbody>();
 		Level.Make("Shell", bullet.transform, Vector3.zero).AddComponent<Rigidbody>();
 		var gun = new GameObject("Gun").AddComponent<Shoot>();
+		gun.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 		gun.bullet = bullet;
 		gun.bulletLife = 1f;
 		Tap(KeyCode.Space);
 		GameObject shot = GameObject.Find("Bullet(Clone)");
 		Assert.Equal(2, shot.GetComponentsInChildren<Rigidbody>().Length);
-		Assert.All(shot.GetComponentsInChildren<Rigidbody>(), r => Assert.Equal(new Vector3(0f, 0f, 1000f), r.velocity));
+		Assert.All(shot.GetComponentsInChildren<Rigidbody>(), r => Assert.True(Vector3.Dot(r.velocity.normalized, gun.transform.forward) > .99f));
 		Run(1f);
 		Assert.True(shot == null);
 	}
@@ -359,9 +359,6 @@ public class LevelTests : Scene
 	[Fact]
 	public void Job45_RaysHitDrawAndLog()
 	{
-		var log = new System.IO.StringWriter();
-		var console = System.Console.Out;
-		System.Console.SetOut(log);
 		var ray = new GameObject("Emitter").AddComponent<RayEmitter>();
 		ray.range = 100f;
 		ray.gameObject.AddComponent<RayDraw>().Offset = 1f;
@@ -378,8 +375,7 @@ public class LevelTests : Scene
 		ray.enabled = false;
 		Assert.False(line.enabled);
 		Host.Step(Frame);
-		System.Console.SetOut(console);
-		Assert.Equal("Stay - Emitter\nEnter - Emitter\nExit - Emitter\n", log.ToString().Replace("\r", ""));
+		Assert.Equal("Stay - Emitter\nEnter - Emitter\nExit - Emitter\n", Log.ToString().Replace("\r", ""));
 	}
 
 	[Fact]

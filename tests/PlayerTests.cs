@@ -6,19 +6,24 @@ public class PlayerTests : Scene
 {
 	static int Health(FPP p) { return Get<int>(p, "Health"); }
 
+	static AudioSource Steps(FPP p) { return p.GetComponentInChildren<ACT>().audio; }
+
 	[Fact]
 	public void Job01_Walk()
 	{
 		FPP player = Player();
+		player.BroadcastMessage("Talk", new object[] { "AF", 0, false });
 		Input.Press(KeyCode.W);
 		Input.Press(KeyCode.A);
-		Run(1f);
+		Run(0.5f);
+		Assert.Equal("AF 0", player.GetComponentInChildren<VOICE>().audio.clip.name);
+		Run(0.5f);
 		Assert.True(player.transform.position.z > 50f && player.transform.position.x < -50f);
-		Assert.True(player.audio.isPlaying && player.audio.clip.name == "Step");
+		Assert.Equal("Step", Steps(player).clip.name);
 		Input.Release(KeyCode.W);
 		Input.Release(KeyCode.A);
 		Run(0.1f);
-		Assert.False(player.audio.isPlaying);
+		Assert.False(Steps(player).isPlaying);
 	}
 
 	[Fact]
@@ -30,11 +35,11 @@ public class PlayerTests : Scene
 		Input.Press(KeyCode.W);
 		Run(0.5f);
 		Assert.True(motor.MotorAcceleration > .55f);
-		Assert.Equal("Run", player.audio.clip.name);
+		Assert.Equal("Run", Steps(player).clip.name);
 		Input.Release(KeyCode.LeftShift);
 		Run(0.1f);
 		Assert.Equal(.3f, motor.MotorAcceleration);
-		Assert.Equal("Step", player.audio.clip.name);
+		Assert.Equal("Step", Steps(player).clip.name);
 	}
 
 	[Fact]
@@ -183,9 +188,7 @@ public class PlayerTests : Scene
 	{
 		Player();
 		Application.LoadLevel("Intro");
-		Level.Box("Floor", new Vector3(0f, -50f, 0f), new Vector3(2000f, 100f, 2000f), Layers.Level);
-		FPP player = Level.Player(Vector3.zero);
-		Run(0.2f);
+		FPP player = Player();
 		Assert.True(player.HUD.gameObject.activeSelf);
 		Tap(KeyCode.Mouse1);
 		Assert.True(player.HUD.gameObject.activeSelf);
@@ -227,11 +230,12 @@ public class PlayerTests : Scene
 		player.SendMessage("Hurt", 70);
 		Assert.False(player.Active);
 		Assert.False(player.HUD.parent.gameObject.activeSelf);
+		Assert.True(player.BLOOD.gameObject.activeInHierarchy);
 		Assert.Equal(5f, player.GetComponent<CharacterController>().height);
 		Assert.Contains("Death", AudioSource.Started);
-		Run(5.1f);
-		Assert.True(player.GetComponentInChildren<CameraFadeOut>().enabled);
-		Run(25.1f);
+		Run(6.1f);
+		Assert.Contains(GUI.drawn, d => d.color.a > .15f && d.color.a < .25f);
+		Run(24f);
 		Assert.Equal("Main Menu", Application.loadedLevelName);
 		Assert.StartsWith("Lab|0|0|", (string)DATA.MemoryCard[0]);
 	}
@@ -263,6 +267,8 @@ public class PlayerTests : Scene
 		Run(2f);
 		Assert.False(player.Active);
 		Assert.Single(AudioSource.Started, "Death");
+		Application.LoadLevel("Eternity");
+		Assert.True(Player().Active);
 	}
 
 	static Vector3 Push(FPP player, float mass, int layer, bool kinematic, float down)

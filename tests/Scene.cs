@@ -11,12 +11,14 @@ public abstract class Scene
 {
 	protected const float Frame = 1f / 30f;
 
+	protected readonly System.IO.StringWriter Log = new System.IO.StringWriter();
+
 	protected Scene()
 	{
+		System.Console.SetOut(Log);
 		Host.Reset();
 		cInput.Clear();
 		PlayerHUD.iHUD = true;
-		TimerHUD.Timeout = false;
 		Globals.Paused = false;
 		Globals.Security = Globals.SC.None;
 		Inputs.Level = null;

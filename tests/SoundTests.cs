@@ -74,16 +74,21 @@ public class SoundTests : Scene
 		Say(voice, "Affirmations", 0, false);
 		Say(voice, "QT", 0, true);
 		Say(voice, "RA", 1, false);
+		Say(voice, "AF", 1, true);
 		Assert.Equal("AF 0", voice.audio.clip.name);
 		Run(1.1f);
 		Assert.Equal("QT 0", voice.audio.clip.name);
+		Run(1.1f);
+		Assert.Equal("AF 1", voice.audio.clip.name);
 		Assert.DoesNotContain("RA 1", AudioSource.Started);
 	}
 
 	[Fact]
-	public void Voice_NamesQueueOrderAndDeath()
+	public void Voice_NamesUnknownAndDeath()
 	{
 		VOICE voice = Voice();
+		Say(voice, "Nonsense", 0, true);
+		Assert.False(voice.audio.isPlaying);
 		string[] names = { "Miscellaneous", "Misc", "Rhetorical Affirmations", "RA", "Rhetorical Questions", "RQ", "Affirmations", "AF", "Questions", "QT" };
 		for (int i = 0; i < names.Length; i++)
 		{
@@ -91,16 +96,6 @@ public class SoundTests : Scene
 			Say(voice, names[i], 0, false);
 			Assert.Equal(names[i | 1] + " 0", voice.audio.clip.name);
 		}
-		voice.audio.Stop();
-		Say(voice, "Nonsense", 0, true);
-		Assert.False(voice.audio.isPlaying);
-		Say(voice, "AF", 0, false);
-		Say(voice, "AF", 1, true);
-		Say(voice, "AF", 2, true);
-		Run(1.1f);
-		Assert.Equal("AF 1", voice.audio.clip.name);
-		Run(1.1f);
-		Assert.Equal("AF 2", voice.audio.clip.name);
 		Say(voice, "Misc", 1, true);
 		PLAYER.Die();
 		Run(2f);

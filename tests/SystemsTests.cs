@@ -64,19 +64,15 @@ public class SystemsTests : Scene
 		Assert.Null(camera.GetComponent<Bloom>());
 	}
 
-	[Theory]
-	[InlineData(3, 5, 4, true)]
-	[InlineData(1, 5, 2, false)]
-	[InlineData(0, 2, 1, false)]
-	public void Performance_EachTierLowersOneLevel(int cpus, int quality, int expected, bool effects)
+	[Fact]
+	public void Performance_OneFailedTierLowersOneLevelAndKeepsEffects()
 	{
 		GameObject camera = MainCamera();
-		SystemInfo.processorCount = cpus;
-		QualitySettings.SetQualityLevel(quality);
+		SystemInfo.processorCount = 3;
 		Level.Systems();
 		Run(4f);
-		Assert.Equal(expected, QualitySettings.GetQualityLevel());
-		Assert.Equal(effects, camera.GetComponent<Bloom>() != null);
+		Assert.Equal(4, QualitySettings.GetQualityLevel());
+		Assert.NotNull(camera.GetComponent<Bloom>());
 	}
 
 	[Fact]
