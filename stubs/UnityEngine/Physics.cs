@@ -126,7 +126,14 @@ namespace UnityEngine
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider != null ? collider.transform : null; } }
+		public Transform transform
+		{
+			get
+			{
+				Rigidbody body = rigidbody;
+				return body != null ? body.transform : collider != null ? collider.transform : null;
+			}
+		}
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
