@@ -11,8 +11,13 @@ public class BODY : MonoBehaviour {
 	/// </summary>
 	void OnTriggerStay (Collider Other) {
 		
-		// Layer 10 counts as a ceiling; the flag is never reset when contact ends.
+		// Layer 10 counts as a ceiling; the flag is reset when that contact ends.
 		if (Other.gameObject.layer == 10) { CeilingContact = true;} else { CeilingContact = false;}
+	}
+	
+	void OnTriggerExit (Collider Other) {
+		
+		if (Other.gameObject.layer == 10) { CeilingContact = false;}
 	}
 	
 	public bool HasCeiling () {

@@ -269,7 +269,7 @@ public class CyborgAgent : MonoBehaviour
 			float speed = Agent.desiredVelocity.magnitude * 1.6f;
 
 			Vector3 interp = Vector3.Lerp(transform.position, OffLinkEnd, Time.deltaTime * anormtime * speed);
-			interp = new Vector3(interp.x, interp.y + 0.3f * Mathf.Sin(180.0f * anormtime), interp.z);
+			interp = new Vector3(interp.x, interp.y + 0.3f * Mathf.Sin(Mathf.PI * anormtime), interp.z);
 			transform.position = interp;
 			
 			// Within 6 units the character snaps to the far end, the link is completed and the

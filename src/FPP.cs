@@ -76,9 +76,11 @@ public void FinishGameplay() {
 Eyes.enabled = true; 
 Glasses.enabled = false; 
 Active = false;
-LockMenu = true; 
 
+// Freeze, raised by DeactivateNow, clears the menu lock, so the lock is set after it.
 DeactivateNow(); 
+
+LockMenu = true; 
 
 } 
 
@@ -507,7 +509,7 @@ Screen.lockCursor = !Depart;
 
 } else { 
 
-if (!Notified && Application.loadedLevelName == "Intro") Notified = true; 
+if (!Notified && Application.loadedLevelName != "Intro") Notified = true; 
 
 if (!Notified && Application.loadedLevelName == "Intro") 
 
@@ -528,9 +530,9 @@ private void OnControllerColliderHit(ControllerColliderHit hit) {
 Rigidbody body = hit.collider.attachedRigidbody; 
 
 if (body == null || body.isKinematic) return; 
-// Skips hits made while moving downward faster than 10, such as landing on a body, so only
-// sideways contact pushes.
-if (hit.moveDirection.y < -10f) return; 
+// Skips hits made while moving mostly downward (the direction is normalised), such as landing on a
+// body, so only sideways contact pushes.
+if (hit.moveDirection.y < -0.3f) return; 
 
 // Only bodies on layers 0, 22 and 23 are pushed.
 if (hit.gameObject.layer != 0 && hit.gameObject.layer != 23 && hit.gameObject.layer != 22) return; 
@@ -832,8 +834,9 @@ BLOOD.gameObject.SetActive(true);
 
 Health -= Value; 
 
-// At zero or below the player dies. Otherwise the hurt reaction is broadcast.
-if (Health <= 0) Die(); 
+// At zero or below the player dies, once: Die clears Active. Otherwise the hurt reaction is
+// broadcast.
+if (Health <= 0) { if (Active) Die(); } 
 else BroadcastMessage("ActingHurt"); 
 
 } 

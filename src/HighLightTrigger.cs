@@ -131,9 +131,8 @@ public class HighLightTrigger : MonoBehaviour
 	}
 	private void LateUpdate()
 	{
-		// Called every LateUpdate, so a new repeating Look schedule is added each frame; Look
-		// therefore runs many times per frame and its input checks can fire more than once.
-		InvokeRepeating("Look", 0, 1);
+		// Look runs once a frame, so its input checks see each key press once.
+		Look();
 		// The aim anchor shifts sideways when crouched; only x changes, y and z are kept.
 		if( !Controller.IsCrouched() ) Aim.localPosition = new Vector3(22.76475f, 168.7685f, Aim.localPosition.z);
 		else                           Aim.localPosition = new Vector3(26.00000f, 168.7685f, Aim.localPosition.z);
@@ -308,12 +307,14 @@ public class HighLightTrigger : MonoBehaviour
 
 				Aim.rotation           = Quaternion.Lerp(Aim.rotation, AimUP, Time.time/3);
 				Vector3 AimTO          = new Vector3(Aim.localPosition.x, Aim.localPosition.y, -15);   
-				Aim.localPosition      = Vector3.Lerp(Aim.position, AimTO, Time.time/3);
+				Aim.localPosition      = Vector3.Lerp(Aim.localPosition, AimTO, Time.time/3);
 
 				// Sniper uses this object's forward, not the parent's, so bullet impact can differ
 				// from the highlighted target.
-				if(Physics.Raycast(Sniper,out Impact, 10000f, Levels | Objects | Debris | Synaptics | Interactives | Enemies)) 
-				         HasTarget = true;
+				// A miss keeps the last impact, so a shot or sweep under way still has its target.
+				RaycastHit Aimed;
+				if(Physics.Raycast(Sniper,out Aimed, 10000f, Levels | Objects | Debris | Synaptics | Interactives | Enemies)) 
+				{        Impact = Aimed; HasTarget = true; }
 				else     HasTarget = false;
 			}
 			
@@ -357,16 +358,18 @@ public class HighLightTrigger : MonoBehaviour
 
 				Aim.rotation           = Quaternion.Lerp(Aim.rotation, AimUP, Time.time/3);
 				Vector3 AimTO          = new Vector3(Aim.localPosition.x, Aim.localPosition.y, -15);   
-				Aim.localPosition      = Vector3.Lerp(Aim.position, AimTO, Time.time/3);
+				Aim.localPosition      = Vector3.Lerp(Aim.localPosition, AimTO, Time.time/3);
 
 
-				if(Physics.Raycast(Sniper,out Impact, 10000f, Levels | Objects | Debris | Synaptics | Interactives | Enemies)) 
-				         HasTarget = true;
+				// A miss keeps the last impact, so a shot or sweep under way still has its target.
+				RaycastHit Aimed;
+				if(Physics.Raycast(Sniper,out Aimed, 10000f, Levels | Objects | Debris | Synaptics | Interactives | Enemies)) 
+				{        Impact = Aimed; HasTarget = true; }
 				else     HasTarget = false;
 			}
 
-			// SliceOUT follows the beam impact every pass, even when the aim animation is not
-			// playing and Impact is stale.
+			// SliceOUT follows the beam impact every pass; Impact is stale while the aim animation
+			// is not playing or the beam misses.
 			SliceOUT = Impact.point;
 
 			if(Physics.Raycast(Look,out Hit, RayDistance, Objects | Interactives))
@@ -436,7 +439,7 @@ public class HighLightTrigger : MonoBehaviour
 			}
 
 			LaserSpark.transform.position = Impact.point;
-			LaserSpark.transform.rotation = Quaternion.FromToRotation(LaserSpark.transform.forward, Impact.normal);
+			LaserSpark.transform.rotation = Quaternion.FromToRotation(Vector3.forward, Impact.normal);
 
 
 			if(cInput.GetKeyUp("Interact"))
@@ -567,7 +570,7 @@ public class HighLightTrigger : MonoBehaviour
 				// Raises the object by half its scale plus its HighLight offset; this throws when
 				// the object has no HighLight.
 				Held.transform.localPosition = new Vector3(0, (Hit.transform.localScale.y / 2) + Highlight.HandOffset, 0);
-				Held.transform.localRotation = new Quaternion(0, 0, 0, 0);
+				Held.transform.localRotation = Quaternion.identity;
 
 				if(Actor.IsPlaying("Idle")) Actor.Play("Hold", PlayMode.StopAll);
 				else if(Actor.IsPlaying("Pulser Idle"))
@@ -718,9 +721,8 @@ public class HighLightTrigger : MonoBehaviour
     }
 	void ResetSynaptech()
 	{
-		// An all-zero quaternion is not a unit rotation; the aim pose is reset every pass in hand
-		// mode.
-		Aim.rotation           = new Quaternion(0, 0, 0, 0);   
+		// The aim pose is reset every pass in hand mode.
+		Aim.rotation           = Quaternion.identity;   
 		Aim.localPosition      = new Vector3(Aim.localPosition.x, Aim.localPosition.y, -22.50f);   
     }
 

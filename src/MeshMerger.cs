@@ -91,6 +91,10 @@ public class MeshMerger : MonoBehaviour
 		mesh.triangles = newTriangles;
 		mesh.bindposes = bindPoses;
 		
+		// This object's own MeshRenderer would conflict with the skinned one, so it goes first.
+		MeshRenderer own = gameObject.GetComponent(typeof(MeshRenderer)) as MeshRenderer;
+		if (own) DestroyImmediate(own);
+		
 		SkinnedMeshRenderer ren2 = gameObject.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
 		ren2.sharedMesh = mesh;
 		ren2.bones = bones;

@@ -90,8 +90,8 @@ public class Performance : MonoBehaviour {
 
 		if (Worst < 10)
 		{
-			// Every frame with Worst below 10 schedules one RegisterFPS five seconds on.
-			Invoke ("RegisterFPS", 5.0f);
+			// A slow spell schedules one RegisterFPS five seconds on, which resets Worst.
+			if (!IsInvoking ("RegisterFPS")) Invoke ("RegisterFPS", 5.0f);
 		}
 		else
 		{

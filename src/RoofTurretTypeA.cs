@@ -159,9 +159,7 @@ public class RoofTurretTypeA : MonoBehaviour {
 			return;
 		}
  
-		// Timer is set one clip length ahead and checked against Timer plus another length, so the
-		// gap between shots is about two clip lengths.
-		Timer = Time.timeSinceLevelLoad + Sound[1].length;
+		Timer = Time.timeSinceLevelLoad;
  
 		VFX.SetActive (true);
 		Invoke ("ResetVFX",0.15f);
@@ -169,12 +167,12 @@ public class RoofTurretTypeA : MonoBehaviour {
 		audio.clip = Sound[1];
 		audio.Play ();
  
-		// Range(0,100) yields 0 to 99, so Precision 80 hits on 81 of 100 rolls and 100 always
-		// hits.
+		// Range(0,100) yields 0 to 99, so Precision 80 hits on 80 of 100 rolls, 100 always hits
+		// and 0 never does.
 		int Dice = Random.Range (0, 100);
 		CANNON.localPosition = new Vector3 (CANNON.localPosition.x,CANNON.localPosition.y,50);
  
-		if (Dice <= Precision && Hit.transform.tag == "Player") {
+		if (Dice < Precision && Hit.transform.tag == "Player") {
 			CHARACTER.SendMessage("Hurt",Random.Range (55,100));
 		}
 	}
@@ -192,9 +190,8 @@ public class RoofTurretTypeA : MonoBehaviour {
 			audio.Play();
 		}
  
-		// Health is checked before subtracting, so the turret dies on the hit after it reaches
-		// zero or below.
-		if (Health <= 0) {
+		// The turret dies on the hit that takes its health to zero or below.
+		if (Health - Value <= 0) {
 			Instantiate (Explosion,transform.position,Explosion.transform.rotation);
 			enabled = false;
 			Destroy(gameObject);

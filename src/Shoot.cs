@@ -7,6 +7,8 @@ public class Shoot : MonoBehaviour {
     public float bulletPower = 1000;
     public float bulletLife = 10;
 
+    private bool fire;
+
 	// Use this for initialization
 	void Start () {
 	
@@ -14,13 +16,16 @@ public class Shoot : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        
+        // The press is read every frame and fired on the next physics step, so none is missed or
+        // fired twice.
+        if (Input.GetButtonDown(inputControl)) fire = true;
 	}
 
     void FixedUpdate()
     {
-        if (Input.GetButtonDown(inputControl))
+        if (fire)
         {
+            fire = false;
             GameObject bulletInstance = Instantiate(bullet, transform.position, transform.rotation) as GameObject;
             // Force goes to every rigidbody in the spawned copy, so multi-part bullets launch
             // together.

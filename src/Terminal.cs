@@ -40,8 +40,9 @@ public class Terminal : MonoBehaviour {
 			// The finishing message waits until both the network and this terminal are silent.
 			if(NetAudio.audio.isPlaying || audio.isPlaying) return;}
 			
-		// If list is done, do done part
-		if (ID >= Acting.Length) {
+		// If list is done, do done part; ID steps past the end so the message goes out once
+		if (ID == Acting.Length) {
+			ID ++;
 			foreach (GameObject Core in Cores) {
 				try {Core.SendMessage(Message, SendMessageOptions.DontRequireReceiver); if (DisableCoreOnMessage) { Core.SetActive(false);}} catch {}
 			}

@@ -121,5 +121,7 @@ public class VOICE : MonoBehaviour
                 gameObject.audio.Play();
                 Queued.RemoveAt(0);
             }
+            // A queued line that has just played is dropped rather than played again.
+            else Queued.RemoveAt(0);
     }
 }

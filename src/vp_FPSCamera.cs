@@ -273,7 +273,8 @@ private List<GameObject> m_Weapons = new List<GameObject>();
     {
         //HDFPS
         //if the player can't look around in the unity way, stop doing any of it.
-        if (!this.FPPC.Active) {
+        //with time stopped the frame delta is 0, and the smoothing below divides by it.
+        if (!this.FPPC.Active || this.m_Delta == 0.0f) {
             return;
         }
 

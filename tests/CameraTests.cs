@@ -14,6 +14,11 @@ public class CameraTests : Scene
 		Run(0.5f);
 		Assert.InRange(player.transform.eulerAngles.y, 5f, 90f);
 		Assert.InRange(View(player).transform.localEulerAngles.x, 270f, 355f);
+		Time.timeScale = 0f;
+		Run(0.2f);
+		Time.timeScale = 1f;
+		Run(0.2f);
+		Assert.False(float.IsNaN(Get<float>(View(player), "m_Yaw")));
 	}
 
 	[Fact]

@@ -71,9 +71,9 @@ public class EnemyTests : Scene
 	}
 
 	[Fact]
-	public void RoofTurret_FiresEveryTwoClipLengthsHurtingOnlyWithinPrecision()
+	public void RoofTurret_FiresEveryClipLengthHurtingOnlyWithinPrecision()
 	{
-		Turret(new Vector3(0f, 150f, -1500f)).Precision = -1;
+		Turret(new Vector3(0f, 150f, -1500f)).Precision = 0;
 		var shots = new List<float>();
 		for (int i = 0; i < 180; i++)
 		{
@@ -81,8 +81,8 @@ public class EnemyTests : Scene
 			Host.Step(Frame);
 			if (AudioSource.Started.Skip(before).Contains("Turret Shot")) shots.Add(Time.time);
 		}
-		Assert.InRange(shots.Count, 4, 5);
-		Assert.All(shots.Zip(shots.Skip(1), (a, b) => b - a), gap => Assert.InRange(gap, 0.99f, 1.07f));
+		Assert.InRange(shots.Count, 9, 11);
+		Assert.All(shots.Zip(shots.Skip(1), (a, b) => b - a), gap => Assert.InRange(gap, 0.49f, 0.57f));
 		Assert.Equal(100, Health());
 	}
 
@@ -102,11 +102,11 @@ public class EnemyTests : Scene
 	}
 
 	[Fact]
-	public void RoofTurret_DamageSightsRaisesSecurityAndKillsOnTheHitAfterZero()
+	public void RoofTurret_DamageSightsRaisesSecurityAndKillsAtZero()
 	{
 		RoofTurretTypeA turret = Turret(new Vector3(0f, 150f, 1500f));
 		RoofTurretTypeA other = Turret(new Vector3(500f, 150f, 1500f));
-		turret.SendMessage("Damage", 100);
+		turret.SendMessage("Damage", 99);
 		Assert.True(Get<bool>(turret, "Sighted"));
 		Assert.Equal(Globals.SC.Low, Globals.Security);
 		Assert.Contains("Turret Alert", AudioSource.Started);
@@ -272,6 +272,23 @@ public class EnemyTests : Scene
 		Assert.Equal(new Vector3(600f, 50f, 500f), cyborg.transform.position);
 		Assert.True(actor.GetBool("End-Link"));
 		Assert.False(agent.isOnOffMeshLink);
+	}
+
+	[Fact]
+	public void Cyborg_JumpLinkRisesInOneArc()
+	{
+		CyborgAgent cyborg = Cyborg(new Vector3(500f, 0f, 500f), 90f);
+		var agent = cyborg.GetComponent<NavMeshAgent>();
+		agent.isOnOffMeshLink = true;
+		agent.currentOffMeshLinkData = new OffMeshLinkData { startPos = new Vector3(500f, 0f, 500f), endPos = new Vector3(800f, 0f, 500f) };
+		cyborg.GetComponent<Animator>().Play("Still.Jump-Link");
+		var heights = new List<float>();
+		for (int i = 0; i < 30; i++)
+		{
+			Host.Step(Frame);
+			heights.Add(cyborg.transform.position.y);
+		}
+		Assert.True(heights.Min() >= 0f && heights.Max() > 1f);
 	}
 
 	[Fact]

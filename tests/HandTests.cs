@@ -63,6 +63,10 @@ public class HandTests : Scene
 		Run(0.5f);
 		float now = Vector3.Distance(hand.ViewFocus.position, new Vector3(0f, 180f, 200f));
 		Assert.InRange(now, 1f, gap - 1f);
+		Run(1f);
+		box.Got.Clear();
+		Run(1f);
+		Assert.Equal(60, box.Got.Count);
 	}
 
 	[Fact]
@@ -262,6 +266,10 @@ public class HandTests : Scene
 		Input.SetAxis("Mouse X", 1f);
 		Run(0.5f);
 		Assert.NotEmpty(wall.Got.OfType<Plane>());
+		Input.SetAxis("Mouse X", 30f);
+		Run(0.5f);
+		Assert.False(hand.LaserSpark.activeSelf);
+		Assert.DoesNotContain("Exception", Log.ToString());
 		Input.Release(KeyCode.Mouse0);
 		Run(0.1f);
 		Assert.False(hand.PhotonBeam.gameObject.activeSelf);

@@ -312,6 +312,11 @@ public class LevelTests : Scene
 		Assert.All(shot.GetComponentsInChildren<Rigidbody>(), r => Assert.True(Vector3.Dot(r.velocity.normalized, gun.transform.forward) > .99f));
 		Run(1f);
 		Assert.True(shot == null);
+		Time.timeScale = 0f;
+		Tap(KeyCode.Space);
+		Time.timeScale = 1f;
+		Host.Step(Frame);
+		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
 	}
 
 	[Fact]
@@ -393,6 +398,13 @@ public class LevelTests : Scene
 		Assert.Equal(new[] { a.transform, b.transform }, skin.bones);
 		Assert.Equal(1, skin.sharedMesh.boneWeights[3].boneIndex0);
 		Assert.False(a.renderer.enabled || b.renderer.enabled);
+		GameObject own = ProceduralUtilities.CreateTriangle();
+		var material = new Material();
+		var merger = own.AddComponent<MeshMerger>();
+		merger.meshFilters = new MeshFilter[0];
+		merger.material = material;
+		Host.Step(Frame);
+		Assert.Same(material, own.GetComponent<SkinnedMeshRenderer>().material);
 	}
 
 	[Fact]
@@ -420,12 +432,16 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void Job49_BodyKeepsCeilingUntilOtherTrigger()
+	public void Job49_BodyHasCeilingWhileUnderRoof()
 	{
 		var body = new GameObject("Body").AddComponent<BODY>();
-		body.SendMessage("OnTriggerStay", Level.Box("Roof", Vector3.zero, Vector3.one, Layers.Level));
+		Collider roof = Level.Box("Roof", Vector3.zero, Vector3.one, Layers.Level);
+		body.SendMessage("OnTriggerStay", roof);
 		Run(0.5f);
 		Assert.True(body.HasCeiling());
+		body.SendMessage("OnTriggerExit", roof);
+		Assert.False(body.HasCeiling());
+		body.SendMessage("OnTriggerStay", roof);
 		body.SendMessage("OnTriggerStay", Cube());
 		Assert.False(body.HasCeiling());
 	}

@@ -285,7 +285,7 @@ public class PlayerTests : Scene
 	[Fact]
 	public void Job11_Push()
 	{
-		Assert.Equal(new Vector3(110f, 0f, 0f), Push(Player(), 40f, Layers.Objects, false, -1f));
+		Assert.Equal(new Vector3(110f, 0f, 0f), Push(Player(), 40f, Layers.Objects, false, -0.2f));
 	}
 
 	[Fact]
@@ -294,7 +294,7 @@ public class PlayerTests : Scene
 		FPP player = Player();
 		Assert.Equal(Vector3.up, Push(player, 40f, Layers.Objects, true, 0f));
 		Assert.Equal(Vector3.up, Push(player, 40f, Layers.Level, false, 0f));
-		Assert.Equal(Vector3.up, Push(player, 40f, Layers.Default, false, -11f));
+		Assert.Equal(Vector3.up, Push(player, 40f, Layers.Default, false, -1f));
 		Assert.Equal(Vector3.zero, Push(player, 150f, Layers.Debris, false, 0f));
 	}
 

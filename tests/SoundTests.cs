@@ -81,6 +81,10 @@ public class SoundTests : Scene
 		Run(1.1f);
 		Assert.Equal("AF 1", voice.audio.clip.name);
 		Assert.DoesNotContain("RA 1", AudioSource.Started);
+		Say(voice, "AF", 1, true);
+		Say(voice, "Misc", 0, true);
+		Run(1.2f);
+		Assert.Equal("Misc 0", voice.audio.clip.name);
 	}
 
 	[Fact]

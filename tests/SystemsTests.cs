@@ -92,13 +92,14 @@ public class SystemsTests : Scene
 	}
 
 	[Fact]
-	public void Performance_SlowFramesStripEffectsAfter20s()
+	public void Performance_FiveSlowSpellsAfter20sStripEffects()
 	{
 		GameObject camera = MainCamera();
 		Level.Systems();
-		for (int i = 0; i < 95; i++) Host.Step(0.2f);
+		for (int i = 0; i < 105; i++) Host.Step(0.2f);
+		Run(10f);
 		Assert.NotNull(camera.GetComponent<Bloom>());
-		for (int i = 0; i < 60; i++) Host.Step(0.2f);
+		for (int i = 0; i < 150; i++) Host.Step(0.2f);
 		Assert.Null(camera.GetComponent<Bloom>());
 	}
 

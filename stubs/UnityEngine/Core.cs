@@ -39,6 +39,7 @@ namespace UnityEngine
 			if (obj != null) Host.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -293,11 +294,9 @@ namespace UnityEngine
 	{
 		public bool useGUILayout { get; set; }
 
-		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
-		}
+		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time }); }
+
+		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -357,7 +356,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Host
 	{
-		internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -388,7 +387,7 @@ namespace UnityEngine
 			Each("Update");
 			foreach (Invocation i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToArray())
 			{
-				if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				if (!i.owner.destroyed) Call(i.owner, i.method, null, false);
 			}
 			invokes.RemoveAll(i => i.owner.destroyed);
@@ -447,7 +446,7 @@ namespace UnityEngine
 			SystemInfo.Reset(); QualitySettings.Reset(); Screen.Reset(); AudioSource.Reset();
 		}
 
-		static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj)
 		{
 			if (obj.destroyed) return;
 			var go = obj as GameObject;
