@@ -11,13 +11,13 @@ public class BODY : MonoBehaviour {
 	/// </summary>
 	void OnTriggerStay (Collider Other) {
 		
-		// Layer 10 counts as a ceiling; the flag is reset when that contact ends.
-		if (Other.gameObject.layer == 10) { CeilingContact = true;} else { CeilingContact = false;}
+		// The Level layer counts as a ceiling; the flag is reset when that contact ends.
+		if (Other.gameObject.layer == Layers.Level) { CeilingContact = true;} else { CeilingContact = false;}
 	}
 	
 	void OnTriggerExit (Collider Other) {
 		
-		if (Other.gameObject.layer == 10) { CeilingContact = false;}
+		if (Other.gameObject.layer == Layers.Level) { CeilingContact = false;}
 	}
 	
 	public bool HasCeiling () {

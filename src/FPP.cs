@@ -534,8 +534,8 @@ if (body == null || body.isKinematic) return;
 // body, so only sideways contact pushes.
 if (hit.moveDirection.y < -0.3f) return; 
 
-// Only bodies on layers 0, 22 and 23 are pushed.
-if (hit.gameObject.layer != 0 && hit.gameObject.layer != 23 && hit.gameObject.layer != 22) return; 
+// Only bodies on the Default, Debris and Objects layers are pushed.
+if (hit.gameObject.layer != Layers.Default && hit.gameObject.layer != Layers.Objects && hit.gameObject.layer != Layers.Debris) return; 
 
 // Lighter bodies are pushed harder. For example, mass 40 gives 40·(150−40)=110 per unit of
 // horizontal move direction, and any mass of 150 or more gives 0.

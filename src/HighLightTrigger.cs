@@ -70,18 +70,16 @@ public class HighLightTrigger : MonoBehaviour
 
 
 	/// <summary>
-	/// Layer masks are single bits: 1 is layer 0, 256 is layer 8, 1024 layer 10, 32768 layer 15,
-	/// 4194304 layer 22, 8388608 layer 23, 16777216 layer 24, 33554432 layer 25. The literal layer
-	/// checks below (23, 24, 25) must stay in step with these.
+	/// Layer masks are single bits, one for each layer the rays look at.
 	/// </summary>
-	private int               Defaults                          = 1;
-	private int               NayLighting                       = 256;
-	private int               Levels                            = 1024;
-	private int               Enemies                           = 32768;
-	private int               Debris                            = 4194304;
-	private int               Objects                           = 8388608;
-	private int               Interactives                      = 16777216;
-	private int               Synaptics                         = 33554432;
+	private int               Defaults                          = 1 << Layers.Default;
+	private int               NayLighting                       = 1 << Layers.NayLighting;
+	private int               Levels                            = 1 << Layers.Level;
+	private int               Enemies                           = 1 << Layers.Enemy;
+	private int               Debris                            = 1 << Layers.Debris;
+	private int               Objects                           = 1 << Layers.Objects;
+	private int               Interactives                      = 1 << Layers.Interactive;
+	private int               Synaptics                         = 1 << Layers.Synaptic;
 #endregion
 
 #region Startup Methods
@@ -138,18 +136,18 @@ public class HighLightTrigger : MonoBehaviour
 		else                           Aim.localPosition = new Vector3(26.00000f, 168.7685f, Aim.localPosition.z);
 	}
 	/// <summary>
-	/// Sends a colour to the viewed object by tag and layer: gray for untagged objects on layer 23,
-	/// blue for active layer 23, green for active panels on 24, cyan for active layer 25. Objects
-	/// without an "On" receiver ignore it.
+	/// Sends a colour to the viewed object by tag and layer: gray for untagged objects on the Objects
+	/// layer, blue for active Objects, green for active Interactive panels, cyan for active
+	/// Synaptic. Objects without an "On" receiver ignore it.
 	/// </summary>
 	private void Shade()
 	{
 		if(Viewing != null)
 		{
-			if(Viewing.tag == Tags.Untagged && Viewing.layer == 23) Viewing.SendMessage("On", Color.gray, SendMessageOptions.DontRequireReceiver);
-			if(Viewing.tag == Tags.Active   && Viewing.layer == 23) Viewing.SendMessage("On", Color.blue, SendMessageOptions.DontRequireReceiver);
-			if(Viewing.tag == Tags.Active   && Viewing.layer == 24) Viewing.SendMessage("On", Color.green, SendMessageOptions.DontRequireReceiver);
-			if(Viewing.tag == Tags.Active   && Viewing.layer == 25) Viewing.SendMessage("On", Color.cyan, SendMessageOptions.DontRequireReceiver);
+			if(Viewing.tag == Tags.Untagged && Viewing.layer == Layers.Objects) Viewing.SendMessage("On", Color.gray, SendMessageOptions.DontRequireReceiver);
+			if(Viewing.tag == Tags.Active   && Viewing.layer == Layers.Objects) Viewing.SendMessage("On", Color.blue, SendMessageOptions.DontRequireReceiver);
+			if(Viewing.tag == Tags.Active   && Viewing.layer == Layers.Interactive) Viewing.SendMessage("On", Color.green, SendMessageOptions.DontRequireReceiver);
+			if(Viewing.tag == Tags.Active   && Viewing.layer == Layers.Synaptic) Viewing.SendMessage("On", Color.cyan, SendMessageOptions.DontRequireReceiver);
 		}
 	}
     private void Look()
@@ -172,7 +170,7 @@ public class HighLightTrigger : MonoBehaviour
 				try{Held.rigidbody.isKinematic = false;} catch{}
 
 				// The layer goes back after half a second, which keeps the dropped object out of
-				// the layer 23 grab ray briefly.
+				// the Objects grab ray briefly.
 				StartCoroutine(ResetLayer(Held, LastLayer));
 
 				Actor.Play("Drop", PlayMode.StopAll);
@@ -282,7 +280,8 @@ public class HighLightTrigger : MonoBehaviour
 			}
 			else
 			{
-				// The synaptic glove reaches 2.5 times the ray distance and also sees layer 25.
+				// The synaptic glove reaches 2.5 times the ray distance and also sees the Synaptic
+				// layer.
 				if(Physics.Raycast(Look,out Hit, RayDistance * 2.50f, Synaptics | Objects))
 				{
 					if(Hit.transform.gameObject.tag == Tags.Active || Hit.transform.gameObject.tag == Tags.Untagged) 
@@ -478,7 +477,7 @@ public class HighLightTrigger : MonoBehaviour
 
 	void ObjectInteraction() 
 	{
-		if(Hit.transform.gameObject.layer == 23 && CanFloat && cInput.GetKeyDown("Grab") && CanHold) 
+		if(Hit.transform.gameObject.layer == Layers.Objects && CanFloat && cInput.GetKeyDown("Grab") && CanHold) 
 		{ 
 			if(Hand.childCount > 0) return;
 			if(Hit.transform.FindChild("Pulse Field")) return;
@@ -559,8 +558,8 @@ public class HighLightTrigger : MonoBehaviour
 				Highlight            = Held.GetComponent<HighLight>();
 
 				LastLayer                = Held.layer;
-				// Layer 20 takes the carried object out of every mask used by the rays above.
-				Held.layer               = 20;
+				// The Player layer takes the carried object out of every mask used by the rays above.
+				Held.layer               = Layers.Player;
 				Cast                     = Held.renderer.castShadows;
 				Held.renderer.castShadows= false;
 
@@ -583,8 +582,8 @@ public class HighLightTrigger : MonoBehaviour
 	}
 	void PanelInteraction()
 	{					
-		// Only panels on layer 24 respond, and not while something is levitating.
-		if(Hit.transform.gameObject.layer == 24 && CanFloat)
+		// Only panels on the Interactive layer respond, and not while something is levitating.
+		if(Hit.transform.gameObject.layer == Layers.Interactive && CanFloat)
 		{ 
 			ResetSynaptech();
 
@@ -612,7 +611,7 @@ public class HighLightTrigger : MonoBehaviour
 	}
 	void SynapticInteraction()
 	{ 
-		if(Hit.transform.gameObject.layer == 23 || Hit.transform.gameObject.layer == 25)
+		if(Hit.transform.gameObject.layer == Layers.Objects || Hit.transform.gameObject.layer == Layers.Synaptic)
 		{ 
 			if(!Actor.IsPlaying("Psychic Pulse") && cInput.GetKeyDown("Interact") && CanFloat)
 			{ 

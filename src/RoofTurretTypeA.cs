@@ -23,12 +23,12 @@ public class RoofTurretTypeA : MonoBehaviour {
     private Quaternion InitialAim;
 	private double Timer;
  
-	private int Others = 1;
-	private int Levels = 1024;
-	private int Player = 1048576;
-	private int Objects = 8388608;
-	private int Interactives = 16777216;
-	private int Synaptics = 33554432;
+	private int Others = 1 << Layers.Default;
+	private int Levels = 1 << Layers.Level;
+	private int Player = 1 << Layers.Player;
+	private int Objects = 1 << Layers.Objects;
+	private int Interactives = 1 << Layers.Interactive;
+	private int Synaptics = 1 << Layers.Synaptic;
  
 	protected int Health = 100;
  

@@ -22,9 +22,9 @@ public class Transmuter : MonoBehaviour {
 	
 	void OnTriggerStay (Collider Body) {
 		
-		// Only layer 23 objects tagged Active are accepted; retagging them Untagged below keeps
+		// Only Objects-layer objects tagged Active are accepted; retagging them Untagged below keeps
 		// each from being taken twice.
-		if (Body.gameObject.layer == 23 && Body.tag == "Active") {
+		if (Body.gameObject.layer == Layers.Objects && Body.tag == "Active") {
 			Transform PulseField = Body.transform.FindChild("Pulse Field");
 			string Parent = string.Empty;
 			
@@ -46,9 +46,9 @@ public class Transmuter : MonoBehaviour {
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;
-					// Layer 2 and the large mass keep the seated cube from being pushed or picked
+					// The Ignore Raycast layer and the large mass keep the seated cube from being pushed or picked
 					// again.
-					LastBody.gameObject.layer = 2;
+					LastBody.gameObject.layer = Layers.IgnoreRayCast;
 					LastBody.mass = 100000;
 					// Unfreeze frees only the latest body, so a second cube within half a second
 					// leaves the earlier one kinematic.
@@ -69,7 +69,7 @@ public class Transmuter : MonoBehaviour {
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;
-					LastBody.gameObject.layer = 2;
+					LastBody.gameObject.layer = Layers.IgnoreRayCast;
 					LastBody.mass = 100000;
 					Invoke("Unfreeze", 0.5f);}
 				catch {}
@@ -85,7 +85,7 @@ public class Transmuter : MonoBehaviour {
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;
-					LastBody.gameObject.layer = 2;
+					LastBody.gameObject.layer = Layers.IgnoreRayCast;
 					LastBody.mass = 100000;
 					Invoke("Unfreeze", 0.5f);}
 				catch {}

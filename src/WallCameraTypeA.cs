@@ -14,15 +14,15 @@ public class WallCameraTypeA : MonoBehaviour {
 	public int PatrolSpeed = 20;	
 	
 	/// <summary>
-	/// Layer masks for layers 0, 10, 20, 23, 24 and 25, combined for the sight rays.
+	/// Layer masks, combined for the sight rays.
 	/// </summary>
-	private int Others = 1 << 0;
-	private int Levels = 1 << 10;					
-	private int Player = 1 << 20;					
+	private int Others = 1 << Layers.Default;
+	private int Levels = 1 << Layers.Level;					
+	private int Player = 1 << Layers.Player;					
 
-	private int Objects = 1 << 23;					
-	private int Interactives = 1 << 24;					
-	private int Synaptics = 1 << 25;					
+	private int Objects = 1 << Layers.Objects;					
+	private int Interactives = 1 << Layers.Interactive;					
+	private int Synaptics = 1 << Layers.Synaptic;					
 	
 	protected int Health = 20;
 		

@@ -99,7 +99,7 @@ private List<GameObject> m_Weapons = new List<GameObject>();
 
 
 
-        camera.cullingMask &= ~((1 << 20) | (1 << 21)); //hide layers 20 and 21 from this camera
+        camera.cullingMask &= ~((1 << Layers.Player) | (1 << Layers.Weapon)); //hide the player and weapon layers from this camera
 
         // find weapons
         foreach (vp_FPSWeapon weapon in this.GetComponentsInChildren<vp_FPSWeapon>())
