@@ -92,7 +92,7 @@ public class RoofTurretTypeA : MonoBehaviour {
 			ARMS.localRotation = Quaternion.Lerp(ARMS.localRotation,InitialAim,Time.deltaTime);
 		}
  
-		if (Physics.Raycast(Sniper,out Hit,10000,Others | Player | Levels | Objects | Synaptics | Interactives) && Hit.transform.tag == "Player" && !Sighted)
+		if (Physics.Raycast(Sniper,out Hit,10000,Others | Player | Levels | Objects | Synaptics | Interactives) && Hit.transform.tag == Tags.Player && !Sighted)
         {
 			Sighted = true;
 			audio.clip = Sound[0];   
@@ -143,7 +143,7 @@ public class RoofTurretTypeA : MonoBehaviour {
 			return;
 		}
  
-		if (LoseSight && Hit.transform.tag != "Player") {
+		if (LoseSight && Hit.transform.tag != Tags.Player) {
 			Sighted = false;
 			return;
 		}
@@ -172,7 +172,7 @@ public class RoofTurretTypeA : MonoBehaviour {
 		int Dice = Random.Range (0, 100);
 		CANNON.localPosition = new Vector3 (CANNON.localPosition.x,CANNON.localPosition.y,50);
  
-		if (Dice < Precision && Hit.transform.tag == "Player") {
+		if (Dice < Precision && Hit.transform.tag == Tags.Player) {
 			CHARACTER.SendMessage("Hurt",Random.Range (55,100));
 		}
 	}

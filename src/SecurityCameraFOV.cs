@@ -4,7 +4,7 @@ public class SecurityCameraFOV : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider Collisor) { 
 							
-		if (Collisor.gameObject.tag != "Player") return;						
+		if (Collisor.gameObject.tag != Tags.Player) return;						
 		
 		// RequireReceiver logs an error if no parent handles OnSight.
 		SendMessageUpwards("OnSight", SendMessageOptions.RequireReceiver);	
@@ -16,7 +16,7 @@ public class SecurityCameraFOV : MonoBehaviour {
   	/// </summary>
   	void OnTriggerStay(Collider Collisor) { 
 							
-		if (Collisor.gameObject.tag != "Player") return;						
+		if (Collisor.gameObject.tag != Tags.Player) return;						
 		
 		SendMessageUpwards("OnSight", SendMessageOptions.RequireReceiver);	
 		

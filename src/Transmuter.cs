@@ -24,7 +24,7 @@ public class Transmuter : MonoBehaviour {
 		
 		// Only Objects-layer objects tagged Active are accepted; retagging them Untagged below keeps
 		// each from being taken twice.
-		if (Body.gameObject.layer == Layers.Objects && Body.tag == "Active") {
+		if (Body.gameObject.layer == Layers.Objects && Body.tag == Tags.Active) {
 			Transform PulseField = Body.transform.FindChild("Pulse Field");
 			string Parent = string.Empty;
 			
@@ -42,7 +42,7 @@ public class Transmuter : MonoBehaviour {
 				// The cube is pinned to the slot's origin with physics turned off while it is
 				// seated.
 				try {Body.rigidbody.useGravity = false; Body.rigidbody.isKinematic = true;} catch {}
-				Body.tag = "Untagged";
+				Body.tag = Tags.Untagged;
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;
@@ -65,7 +65,7 @@ public class Transmuter : MonoBehaviour {
 				Body.transform.parent = Slots[1];
 				Effects[1].gameObject.SetActive(true);
 				try {Body.rigidbody.useGravity = false; Body.rigidbody.isKinematic = true;} catch {}
-				Body.tag = "Untagged";
+				Body.tag = Tags.Untagged;
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;
@@ -81,7 +81,7 @@ public class Transmuter : MonoBehaviour {
 				Body.transform.parent = Slots[2];
 				Effects[2].gameObject.SetActive(true);
 				try {Body.rigidbody.useGravity = false; Body.rigidbody.isKinematic = true;} catch {}
-				Body.tag = "Untagged";
+				Body.tag = Tags.Untagged;
 				Body.transform.localPosition = Vector3.zero;
 				try {
 					LastBody = Body.rigidbody;

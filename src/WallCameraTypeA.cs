@@ -134,7 +134,7 @@ public class WallCameraTypeA : MonoBehaviour {
 		// A hit at the character's origin penalises but does not set Sighted.
 		if (Physics.Raycast (new Ray (transform.position, transform.forward), out Hit, 10000,			
 		Others | Player | Levels | Objects | Synaptics | Interactives) 
-		&& Hit.transform.tag == "Player") 
+		&& Hit.transform.tag == Tags.Player) 
 		{ CHARACTER.SendMessage ("Penalise"); transform.localRotation = ROT; return; }
 		
 		// Higher probes at +99 and +199; a hit on either starts tracking.
@@ -143,7 +143,7 @@ public class WallCameraTypeA : MonoBehaviour {
 		
 		if (Physics.Raycast (new Ray (transform.position, transform.forward), out Hit, 10000,			
 		Others | Player | Levels | Objects | Synaptics | Interactives) 
-		&& Hit.transform.tag == "Player") 
+		&& Hit.transform.tag == Tags.Player) 
 		{ Sighted = true;
 		CHARACTER.SendMessage ("Penalise"); transform.localRotation = ROT; return; }
 		
@@ -152,7 +152,7 @@ public class WallCameraTypeA : MonoBehaviour {
 		
 		if (Physics.Raycast (new Ray (transform.position, transform.forward), out Hit, 10000,			
 		Others | Player | Levels | Objects | Synaptics | Interactives) 
-		&& Hit.transform.tag == "Player") 
+		&& Hit.transform.tag == Tags.Player) 
 		{ Sighted = true;
 		CHARACTER.SendMessage ("Penalise"); transform.localRotation = ROT; return; }
         
