@@ -345,13 +345,13 @@ switch (Gloves)
 
 case 1: 
 
-if (Phaser != 1) GUI.enabled = false; 
+if (Phaser != Guns.Synaptic) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 132, Screen.height - 66, 64, 64), "", EquipmentHUD[1]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 0) GUI.enabled = false; 
+if (Phaser != Guns.Hands) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 66, Screen.height - 66, 64, 64), "", EquipmentHUD[0]); 
 
@@ -361,19 +361,19 @@ break;
 
 case 2: 
 
-if (Phaser != 2) GUI.enabled = false; 
+if (Phaser != Guns.Pulser) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 198, Screen.height - 66, 64, 64), "", EquipmentHUD[2]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 1) GUI.enabled = false; 
+if (Phaser != Guns.Synaptic) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 132, Screen.height - 66, 64, 64), "", EquipmentHUD[1]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 0) GUI.enabled = false; 
+if (Phaser != Guns.Hands) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 66, Screen.height - 66, 64, 64), "", EquipmentHUD[0]); 
 
@@ -383,25 +383,25 @@ break;
 
 case 3: 
 
-if (Phaser != 3) GUI.enabled = false; 
+if (Phaser != Guns.PhotonCannon) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 264, Screen.height - 66, 64, 64), "", EquipmentHUD[3]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 2) GUI.enabled = false; 
+if (Phaser != Guns.Pulser) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 198, Screen.height - 66, 64, 64), "", EquipmentHUD[2]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 1) GUI.enabled = false; 
+if (Phaser != Guns.Synaptic) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 132, Screen.height - 66, 64, 64), "", EquipmentHUD[1]); 
 
 GUI.enabled = true; 
 
-if (Phaser != 0) GUI.enabled = false; 
+if (Phaser != Guns.Hands) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 66, Screen.height - 66, 64, 64), "", EquipmentHUD[0]); 
 
@@ -411,7 +411,7 @@ break;
 
 default: 
 
-if (Phaser != 0) GUI.enabled = false; 
+if (Phaser != Guns.Hands) GUI.enabled = false; 
 
 GUI.Box(new Rect(Screen.width - 66, Screen.height - 66, 64, 64), "", EquipmentHUD[0]); 
 

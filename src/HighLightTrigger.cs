@@ -175,7 +175,7 @@ public class HighLightTrigger : MonoBehaviour
 
 				Actor.Play("Drop", PlayMode.StopAll);
 
-				if(Controller.Phasers() > 0) Actor.CrossFadeQueued("Pulser Idle", 0.6f, QueueMode.CompleteOthers, PlayMode.StopAll);
+				if(Controller.Phasers() > Guns.Hands) Actor.CrossFadeQueued("Pulser Idle", 0.6f, QueueMode.CompleteOthers, PlayMode.StopAll);
                 else Actor.PlayQueued("Idle", QueueMode.CompleteOthers, PlayMode.StopAll);
 
 				Held.transform.parent  = null;
