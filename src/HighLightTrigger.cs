@@ -487,7 +487,7 @@ public class HighLightTrigger : MonoBehaviour
 			// random step from 1 to 9, so later lines vary.
 			int Weight = 50 - (int)Hit.rigidbody.mass;
 
-			if( (Weight) < 1)
+			if(Weight < 1)
 			{
 			if(LastCarry != Hit.collider.gameObject.GetInstanceID()) Carry = 0;
 			else                                                     Carry = Random.Range(1, 10);

@@ -32,7 +32,7 @@ public class Shoot : MonoBehaviour {
             Rigidbody[] rigidbodies = bulletInstance.GetComponentsInChildren<Rigidbody>();
             foreach (Rigidbody rigidbody in rigidbodies)
             {
-                rigidbody.rigidbody.AddForce(transform.forward * bulletPower);
+                rigidbody.AddForce(transform.forward * bulletPower);
 
             }
             // Removed bulletLife seconds after spawning, whether it hit anything or not.

@@ -159,7 +159,7 @@ private List<GameObject> m_Weapons = new List<GameObject>();
             // This sets an absolute world rotation, so only the z of the rotation spring is
             // layered on afterwards.
             this.gameObject.camera.transform.rotation = playerYaw * playerPitch;
-            this.gameObject.camera.transform.localEulerAngles += new Vector3(0f, 0f, ((Vector3)this.m_RotationSpring.State).z);
+            this.gameObject.camera.transform.localEulerAngles += new Vector3(0f, 0f, this.m_RotationSpring.State.z);
         }
     }
 
@@ -303,8 +303,8 @@ private List<GameObject> m_Weapons = new List<GameObject>();
         float divider = 0;
         for (int i = m_MouseSmoothBuffer.Count - 1; i > 0; i--)
         {
-            mouseMove += (((Vector2)(m_MouseSmoothBuffer[i]) * diminishingFactor));
-            divider += 1 * diminishingFactor;
+            mouseMove += m_MouseSmoothBuffer[i] * diminishingFactor;
+            divider += diminishingFactor;
             // Each older sample is weighted by MouseSmoothWeight / m_Delta times the one after it.
             // With weight 0.5 at 60 fps the newest samples count 1, 0.5, 0.25 and so on, so recent
             // input dominates; at lower frame rates m_Delta grows and older samples fade faster.
@@ -375,7 +375,7 @@ private List<GameObject> m_Weapons = new List<GameObject>();
         this.m_Pitch -= this.m_Shake.y;
 
         //create new shakes (figures out a smooth fluctuation based on the speed and how much this camera will possibly shake)
-        this.m_Shake = Vector3.Scale(vp_SmoothRandom.GetVector3Centered(1 * ShakeSpeed), ShakeAmplitude);
+        this.m_Shake = Vector3.Scale(vp_SmoothRandom.GetVector3Centered(ShakeSpeed), ShakeAmplitude);
 
         //apply new shakes
         this.m_Yaw += this.m_Shake.x;
@@ -407,16 +407,16 @@ private List<GameObject> m_Weapons = new List<GameObject>();
         float upBobAmount = speed * (-BobAmplitude.y * 0.0001f);
         // Rate times 10 is the angular speed, in radians per second of Time.time. With amplitude y
         // of 1 and speed 25, the amount is -0.0025.
-        float upBob = Mathf.Cos(Time.time * ((float)BobRate.y * 10)) * upBobAmount;
+        float upBob = Mathf.Cos(Time.time * (BobRate.y * 10)) * upBobAmount;
 
         float leftRightBobAmount = speed * (BobAmplitude.x * 0.0001f);
-        float leftRightBob = Mathf.Cos(Time.time * ((float)BobRate.x * 10)) * leftRightBobAmount;
+        float leftRightBob = Mathf.Cos(Time.time * (BobRate.x * 10)) * leftRightBobAmount;
 
         float forwardBobAmount = speed * (BobAmplitude.z * 0.0001f);
-        float forwardBob = Mathf.Cos(Time.time * ((float)BobRate.z * 10)) * forwardBobAmount;
+        float forwardBob = Mathf.Cos(Time.time * (BobRate.z * 10)) * forwardBobAmount;
 
         float rollBobAmount = speed * (BobAmplitude.w * 0.0001f);
-        float rollBob = Mathf.Cos(Time.time * ((float)BobRate.w * 10)) * rollBobAmount;
+        float rollBob = Mathf.Cos(Time.time * (BobRate.w * 10)) * rollBobAmount;
 
         //apply movements
         this.m_PositionSpring.AddForce(new Vector3(leftRightBob, upBob, forwardBob));
