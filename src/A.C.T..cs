@@ -47,11 +47,11 @@ public class ACT : MonoBehaviour {
 	
 	void ActingJump () {
 		
-		int Corrct = Random.Range(0, 100);
+		int Chance = Random.Range(0, 100);
 		
 		// When another clip is playing it is cut only about half the time; otherwise the jump
 		// sound is skipped.
-		if (audio.clip != Jump) { if (Corrct > 50) { 
+		if (audio.clip != Jump) { if (Chance > 50) { 
 			audio.Stop();}}
 		
 		if (!audio.isPlaying) {

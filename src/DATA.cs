@@ -64,7 +64,7 @@ public class DATA   {
         // Fields are joined with '|', which Get splits on, so Level must not contain '|' or every
         // later field shifts by one. The time is written with the current culture's default
         // format.
-        string material = Level + "|" + Score.ToString() + "|" + Gloves.ToString() + "|" + System.DateTime.Now.ToString();
+        string attempt = Level + "|" + Score.ToString() + "|" + Gloves.ToString() + "|" + System.DateTime.Now.ToString();
 
 
 
@@ -74,7 +74,7 @@ public class DATA   {
         if (MemoryCard.Count >= 15) {
             MemoryCard.RemoveAt(0);
         }
-        MemoryCard.Add(material);
+        MemoryCard.Add(attempt);
         // The whole list is rewritten under one key on every save, so the stored copy always
         // matches the list in memory.
         SaveList("MemoryCard", MemoryCard);

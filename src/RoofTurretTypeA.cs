@@ -115,15 +115,15 @@ public class RoofTurretTypeA : MonoBehaviour {
 	}
  
 	void Look (){
-		Vector3 Backup = new Vector3 (CHARACTER.position.x,BODY.position.y,CHARACTER.position.z);
-		BODY.LookAt (Backup);
+		Vector3 Target = new Vector3 (CHARACTER.position.x,BODY.position.y,CHARACTER.position.z);
+		BODY.LookAt (Target);
 	}
  
 	void Aim (){
 		// Aims 180 units above the player's pivot, so the ray is meant to meet the body rather
 		// than the feet.
-		Vector3 Backup = new Vector3 (CHARACTER.position.x,CHARACTER.position.y + 180,CHARACTER.position.z);
-		ARMS.LookAt (Backup);
+		Vector3 Target = new Vector3 (CHARACTER.position.x,CHARACTER.position.y + 180,CHARACTER.position.z);
+		ARMS.LookAt (Target);
  
  
 		Physics.Raycast(Sniper,out Hit,10000,Others | Player | Levels | Objects | Synaptics | Interactives);
